@@ -18,7 +18,7 @@ namespace SydeVan.Services
         {
             // A null channel is sent as an empty value; the name is escaped so characters like &
             // cannot split the form fields.
-            var result = await _client.PostAsync("https://radio.hrt.hr/api/stream/", new StringContent($"command=get_stream_info&channel={Uri.EscapeDataString(radio ?? string.Empty)}"));
+            var result = await _client.PostAsync(Environment.GetEnvironmentVariable("SYDEVAN_API_URL") ?? "https://radio.hrt.hr/api/stream/", new StringContent($"command=get_stream_info&channel={Uri.EscapeDataString(radio ?? string.Empty)}"));
             // Throws on a non-success status instead of trying to parse an error body.
             result.EnsureSuccessStatusCode();
 

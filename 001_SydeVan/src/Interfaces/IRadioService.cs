@@ -1,0 +1,8 @@
+namespace SydeVan.Interfaces
+{
+    public interface IRadioService
+    {
+        bool PlayRadio(string stationMount);
+        bool StopRadio();
+    }
+}

@@ -1,0 +1,8 @@
+namespace SydeVan.Models
+{
+    public enum RadioStationCellType
+    {
+        Station,
+        Separator
+    }
+}
