@@ -36,6 +36,7 @@ namespace SydeVan.Droid
             Xamarin.Essentials.Platform.Init(this, savedInstanceState);
 
             Forms.Init(this, savedInstanceState);
+            DependencyService.RegisterSingleton<IRadioService>(this);
             LoadApplication(new App());
         }
 

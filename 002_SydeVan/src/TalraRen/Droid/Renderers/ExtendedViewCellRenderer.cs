@@ -6,6 +6,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using View = Android.Views.View;
 
+[assembly: ExportRenderer(typeof(ExtendedViewCell), typeof(TalraRen.Droid.Renderers.ExtendedViewCellRenderer))]
+
 namespace TalraRen.Droid.Renderers
 {
     /// <summary>
