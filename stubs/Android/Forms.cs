@@ -98,6 +98,7 @@ namespace Xamarin.Forms.Platform.Android
     {
         public AView GetCell(Cell item, AView convertView, ViewGroup parent, Context context)
         {
+            item.PropertyChanged -= OnCellPropertyChanged;
             item.PropertyChanged += OnCellPropertyChanged;
             return GetCellCore(item, convertView, parent, context);
         }
@@ -112,13 +113,16 @@ namespace Xamarin.Forms.Platform.Android
 
     public class ViewCellRenderer : CellRenderer { }
 
-    /// <summary>Builds each row with its cell's renderer and hands a row tap to the ListView.</summary>
+    /// <summary>
+    /// Builds a row each time Android asks for it (as when it scrolls back into view), with its
+    /// cell's renderer and last view, marks the selected cell and hands a row tap to the ListView.
+    /// </summary>
     public class ListViewAdapter
     {
         static readonly BindableProperty IsSelectedProperty = BindableProperty.CreateAttached("IsSelected", typeof(bool), typeof(ListViewAdapter), false);
         readonly Context _context;
         readonly ListView _listView;
-        readonly Dictionary<Cell, AView> _views = new Dictionary<Cell, AView>();
+        readonly Dictionary<Cell, (CellRenderer Renderer, AView View)> _rows = new Dictionary<Cell, (CellRenderer, AView)>();
         Cell _selectedCell;
 
         public ListViewAdapter(Context context, ListView listView)
@@ -132,21 +136,30 @@ namespace Xamarin.Forms.Platform.Android
         public AView GetView(int position)
         {
             var cell = _listView.TemplatedItems[position];
-            if (!_views.TryGetValue(cell, out var view))
+            if (!_rows.TryGetValue(cell, out var row))
             {
-                var renderer = Registrar.Registered.GetHandlerForObject<CellRenderer>(cell) ?? new ViewCellRenderer();
-                _views[cell] = view = renderer.GetCell(cell, null, null, _context);
+                row.Renderer = Registrar.Registered.GetHandlerForObject<CellRenderer>(cell) ?? new ViewCellRenderer();
             }
-            return view;
+            _rows[cell] = (row.Renderer, row.View = row.Renderer.GetCell(cell, row.View, null, _context));
+            if ((bool)cell.GetValue(IsSelectedProperty))
+            {
+                Select(cell);
+            }
+            return row.View;
         }
 
         public void OnItemClick(int position)
         {
             GetView(position);
             var cell = _listView.TemplatedItems[position];
+            Select(cell);
+            _listView.NotifyRowTapped(position, cell);
+        }
+
+        void Select(Cell cell)
+        {
             _selectedCell?.SetValue(IsSelectedProperty, false);
             (_selectedCell = cell).SetValue(IsSelectedProperty, true);
-            _listView.NotifyRowTapped(position, cell);
         }
     }
 }

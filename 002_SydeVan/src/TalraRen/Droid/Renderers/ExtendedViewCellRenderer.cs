@@ -24,10 +24,11 @@ namespace TalraRen.Droid.Renderers
         {
             _cellCore = base.GetCellCore(item, convertView, parent, context);
 
-            // Cell views can be recycled, so the flag and saved background are reset each time a
-            // cell is built.
-            _selected = false;
-            _unselectedBackground = _cellCore.Background;
+            // Cell views can be recycled, so the flag is read from the list's selection each time a
+            // cell is built, and the background is saved only while it is not painted as selected.
+            _selected = item.BindingContext != null && (item.Parent as ListView)?.SelectedItem == item.BindingContext;
+            if (!_selected)
+                _unselectedBackground = _cellCore.Background;
           
 
             return _cellCore;
@@ -39,8 +40,7 @@ namespace TalraRen.Droid.Renderers
 
             if (args.PropertyName == "IsSelected")
             {
-                // Each IsSelected change flips the flag instead of reading the cell's value, so
-                // changes are assumed to alternate.
+                // IsSelected is raised only when its value changes, so each change flips the flag.
                 _selected = !_selected;
 
                 if (_selected)
