@@ -36,15 +36,23 @@ namespace Android.OS
 
     public enum WakeLockFlags { Partial = 1 }
 
-    public enum BuildVersionCodes { O = 26 }
+    public enum BuildVersionCodes { NMr1 = 25, O = 26 }
 
     public static class Build
     {
         public static class VERSION
         {
-            public static BuildVersionCodes SdkInt => BuildVersionCodes.O;
+            /// <summary>The device's API level; a test may set an older one.</summary>
+            public static BuildVersionCodes SdkInt { get; set; } = BuildVersionCodes.O;
         }
     }
+}
+
+namespace Java.Lang
+{
+    public class IllegalStateException : Exception { }
+
+    public class NoSuchMethodError : Exception { }
 }
 
 namespace Android.Content.PM
@@ -247,7 +255,16 @@ namespace Android.App
         {
             readonly Notification _notification = new Notification();
 
-            public Builder(Context context, string channelId) { }
+            public Builder(Context context) { }
+
+            /// <summary>Added in API 26, so older devices do not have it.</summary>
+            public Builder(Context context, string channelId)
+            {
+                if (Android.OS.Build.VERSION.SdkInt < BuildVersionCodes.O)
+                {
+                    throw new Java.Lang.NoSuchMethodError();
+                }
+            }
 
             public Builder SetContentTitle(string title)
             {
@@ -321,10 +338,16 @@ namespace Android.Net
 
 namespace Android.Media
 {
-    /// <summary>A device stand-in: records its source and state; Prepared follows PrepareAsync.</summary>
+    /// <summary>
+    /// A device stand-in: records its source and state; Prepared follows PrepareAsync unless the
+    /// stream is unreachable, which leaves the player in its error state, where Stop throws.
+    /// </summary>
     public class MediaPlayer : IDisposable
     {
+        /// <summary>Streams this device cannot load; a test may add one.</summary>
+        public static readonly HashSet<string> UnreachableStreams = new HashSet<string>();
         Net.Uri _source;
+        bool _failed;
 
         public event EventHandler Prepared;
 
@@ -335,17 +358,32 @@ namespace Android.Media
             _source = uri;
         }
 
+        public bool IsPlaying { get; private set; }
+
         public void PrepareAsync()
         {
+            if (_failed = UnreachableStreams.Contains(_source.ToString()))
+            {
+                Stubs.Notices.Show($"player failed: {_source}");
+                return;
+            }
             Prepared?.Invoke(this, EventArgs.Empty);
         }
 
         public void Start()
         {
+            IsPlaying = true;
             Stubs.Notices.Show($"player playing: {_source}");
         }
 
-        public void Stop() { }
+        public void Stop()
+        {
+            if (_failed)
+            {
+                throw new Java.Lang.IllegalStateException();
+            }
+            IsPlaying = false;
+        }
 
         public void Release()
         {

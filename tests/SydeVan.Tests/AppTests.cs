@@ -45,6 +45,8 @@ namespace SydeVan.Tests
             new Instrumentation().CallActivityOnDestroy(_activity);
             _server.Dispose();
             Stubs.Notices.Show = Console.WriteLine;
+            Android.OS.Build.VERSION.SdkInt = Android.OS.BuildVersionCodes.O;
+            Android.Media.MediaPlayer.UnreachableStreams.Clear();
         }
 
         void Tap(int row)
@@ -96,6 +98,13 @@ namespace SydeVan.Tests
             _notices.Clear();
             Tap(3);
             Assert.Empty(_notices);
+            Android.OS.Build.VERSION.SdkInt = Android.OS.BuildVersionCodes.NMr1;
+            Android.Media.MediaPlayer.UnreachableStreams.Add(RadioStations.All[0].HlsStreamUrl);
+            Tap(0);
+            Assert.Equal(new[] { Released("DUBROVNIK"), "player failed: " + RadioStations.All[0].HlsStreamUrl, Posted("Prvi program") }, _notices);
+            _notices.Clear();
+            Tap(4);
+            Assert.Equal(new[] { Released("PROGRAM1"), Playing("DUBROVNIK"), Posted("Radio Dubrovnik") }, _notices);
         }
 
         [Fact]

@@ -88,14 +88,16 @@ namespace SydeVan.Droid
         }
 
         /// <summary>
-        /// The player is stopped, then released, then disposed. Nulling the field lets repeated
+        /// A playing player is stopped, then every player is released and disposed; one whose stream
+        /// failed to load cannot be stopped. Nulling the field lets repeated
         /// calls, the Prepared handler and the next start see that no player exists.
         /// </summary>
         void StopPlayer()
         {
             if (_player != null)
             {
-                _player.Stop();
+                if (_player.IsPlaying)
+                    _player.Stop();
                 _player.Release();
                 _player.Dispose();
                 _player = null;
@@ -150,7 +152,7 @@ namespace SydeVan.Droid
                 }
                 else
                 {
-                    notification = new Notification.Builder(this, "TalraRen")
+                    notification = new Notification.Builder(this)
                                      .SetContentTitle(_currentRadioStation?.StationName)
                                      .SetSmallIcon(Resource.Drawable.ic_stat_file_prvi)
                                      .SetContentIntent(BuildIntentToShowMainActivity())
