@@ -140,7 +140,8 @@ namespace Xamarin.Forms.Platform.Android
             {
                 row.Renderer = Registrar.Registered.GetHandlerForObject<CellRenderer>(cell) ?? new ViewCellRenderer();
             }
-            _rows[cell] = (row.Renderer, row.View = row.Renderer.GetCell(cell, row.View, null, _context));
+            row.View = row.Renderer.GetCell(cell, row.View, null, _context);
+            _rows[cell] = row;
             if ((bool)cell.GetValue(IsSelectedProperty))
             {
                 Select(cell);
