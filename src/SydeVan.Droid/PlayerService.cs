@@ -132,7 +132,7 @@ namespace SydeVan.Droid
                 Notification notification;
                 // From API 26, notifications must belong to a channel. Creating a channel that
                 // already exists again does not change it.
-                if ((int)Android.OS.Build.VERSION.SdkInt >= 26)
+                if (Android.OS.Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
                     NotificationManager notificationManager = (NotificationManager)GetSystemService(NotificationService);
 
