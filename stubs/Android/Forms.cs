@@ -115,7 +115,7 @@ namespace Xamarin.Forms.Platform.Android
 
     /// <summary>
     /// Builds a row each time Android asks for it (as when it scrolls back into view), with its
-    /// cell's renderer and last view, marks the selected cell and hands a row tap to the ListView.
+    /// cell's renderer and last view, and hands a row tap to the ListView.
     /// </summary>
     public class ListViewAdapter
     {
@@ -142,10 +142,6 @@ namespace Xamarin.Forms.Platform.Android
             }
             row.View = row.Renderer.GetCell(cell, row.View, null, _context);
             _rows[cell] = row;
-            if ((bool)cell.GetValue(IsSelectedProperty))
-            {
-                Select(cell);
-            }
             return row.View;
         }
 
@@ -153,14 +149,9 @@ namespace Xamarin.Forms.Platform.Android
         {
             GetView(position);
             var cell = _listView.TemplatedItems[position];
-            Select(cell);
-            _listView.NotifyRowTapped(position, cell);
-        }
-
-        void Select(Cell cell)
-        {
             _selectedCell?.SetValue(IsSelectedProperty, false);
             (_selectedCell = cell).SetValue(IsSelectedProperty, true);
+            _listView.NotifyRowTapped(position, cell);
         }
     }
 }
